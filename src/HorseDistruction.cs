@@ -28,9 +28,13 @@ public class HorseDistruction : MonoBehaviour
 
 	void Start ()
     {
-        // timeScale is global and survives a scene load, so a restart from the paused screen would
-        // stay frozen without this reset.
+        // timeScale and the StaticVariables are global and survive a scene load, so a restart from
+        // the paused screen would stay frozen, and a restarted or new level would begin with the
+        // last level's hits and outcome, without these resets.
         Time.timeScale = 1;
+        StaticVariables.Count = 0;
+        StaticVariables.GameFail = false;
+        StaticVariables.TargetPoint = false;
         mAudioScript = GameObject.Find("Main Camera").GetComponent<AudioScript>();
     }	
 
