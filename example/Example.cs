@@ -25,9 +25,10 @@ public static class Example
             // A script that loads a scene hands on to it, as Unity would.
             if (GameObject.Find("Main Camera") == null)
                 script = Load();
-            script?.SendMessage("Update");
-            if (script != null)
-                Print();
+            if (script == null)
+                return;
+            script.SendMessage("Update");
+            Print();
         }
     }
 
