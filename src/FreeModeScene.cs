@@ -14,8 +14,7 @@ public class FreeModeScene : MonoBehaviour {
     public Material[] HorseMaterial;
     void Awake()
     {
-        GameObject TempObj = transform.GetChild(0).gameObject;
-        TempObj.transform.GetComponent<Renderer>().material = HorseMaterial[StaticVariables.AnimalId-1];
+        transform.GetChild(0).GetComponent<Renderer>().material = HorseMaterial[StaticVariables.AnimalId-1];
     }
 
 	void Start () {

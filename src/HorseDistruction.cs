@@ -20,10 +20,9 @@ public class HorseDistruction : MonoBehaviour
 
 	void Awake ()
     {
-        GameObject TempObj =transform.GetChild(0).gameObject;
         // AnimalId is 1-based, so AnimalId 1 picks HorseMaterial[0]; the array needs at least
         // AnimalId entries.
-        TempObj.transform.GetComponent<Renderer>().material = HorseMaterial[StaticVariables.AnimalId-1];
+        transform.GetChild(0).GetComponent<Renderer>().material = HorseMaterial[StaticVariables.AnimalId-1];
 	}
 
 	void Start ()
