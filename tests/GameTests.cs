@@ -74,7 +74,7 @@ public class GameTests
         PlayerPrefs.SetInt("UnlockedLevels", saved);
         Example.Main(new[] { "LevelSelection" });
         Assert.Equal(unlocked, PlayerPrefs.GetInt("UnlockedLevels"));
-        for (int level = 1; level <= 10; level++)
+        for (int level = 1; level <= StaticVariables.MaxLevels; level++)
         {
             Assert.Equal(level <= unlocked, GameObject.Find("Level" + level).GetComponent<Button>().enabled);
             Assert.Equal(level > unlocked, GameObject.Find("Lock" + level) != null);
